@@ -832,10 +832,11 @@ namespace AdoAction
 			}
             
             // Only a non-empty result is shared through Variables, so an empty build never
-            // overwrites a string that was shared earlier.
+            // overwrites a string that was shared earlier. Its database type is shared with it.
             if (!mstrConnectionString.Equals(""))
             {
                 Variables.ConnectionString = this.mstrConnectionString;
+                Variables.DataBaseType = this.dbtDataBaseType;
             }
             
 			//Return our ADO.NET connection string
@@ -893,8 +894,8 @@ namespace AdoAction
 
 
             // The connection string is resolved in this order: this instance's value, then the
-            // shared Variables.ConnectionString, then one built by GetConnectionString from the
-            // individual properties.
+            // shared Variables.ConnectionString with the shared Variables.DataBaseType, then one
+            // built by GetConnectionString from the individual properties.
             if (mstrConnectionString.Equals(""))
             {
                 string strVarTest = "";
@@ -907,6 +908,7 @@ namespace AdoAction
                 else
                 {
                     mstrConnectionString = strVarTest;
+                    dbtDataBaseType = Variables.DataBaseType;
                 }
             }
 			
@@ -2430,10 +2432,10 @@ namespace AdoAction
                         mcnOleDb.Close();
                     }
                     
-                    this.mstrScalarOutputString = "<Error>Command Error</Error>";
+                    this.mstrParamStringOutput = "<Error>Command Error</Error>";
                     intError = -1;
 
-                    return this.mstrScalarOutputString;
+                    return this.mstrParamStringOutput;
                 }
 
                 #endregion

@@ -1724,9 +1724,9 @@ XLog.WriteLog("","c:\\words.txt");
 				while (true)
 				{
 		
-					// Setting the pointer to 0 means GetNextFileFromFolder pre-increments it to 1,
-					// so the first listed row is skipped on every pass.
-					this.mintDataSetPointer = 0;
+					// GetNextFileFromFolder pre-increments the pointer, so -1 starts each pass at
+					// the first listed row.
+					this.mintDataSetPointer = -1;
 					while (true)
 					{
 

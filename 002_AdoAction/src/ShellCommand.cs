@@ -480,7 +480,7 @@ namespace AdoAction
           }
 
           // The closing quote goes before the next backslash. A last segment with no backslash
-          // after it gets only the opening quote.
+          // after it gets only the opening quote, and the search ends there.
           for (int intI2 = intLocation + 1; intI2 < strCurrentDir.Length; intI2++)
           {
             if (strCurrentDir.Substring(intI2, 1) == @"\")
@@ -491,6 +491,8 @@ namespace AdoAction
               break;
             }
           }
+          if (strCurrentDir.IndexOf(@"\", intLocation) < 0)
+            break;
         }
         else
         {

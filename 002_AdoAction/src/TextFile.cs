@@ -192,9 +192,9 @@ namespace AdoAction
 				fsIn.Close();
 				fsIn = null;
 
-				// FileMode.Open writes over the start of the file without truncating it, so when
-				// the new text is shorter, bytes of the old text remain after it.
-				FileStream fs = new FileStream(mstrFileName, System.IO.FileMode.Open, System.IO.FileAccess.Write, System.IO.FileShare.Write);
+				// FileMode.Truncate empties the existing file first, so it holds exactly the new
+				// text; a missing file is an error.
+				FileStream fs = new FileStream(mstrFileName, System.IO.FileMode.Truncate, System.IO.FileAccess.Write, System.IO.FileShare.Write);
 				StreamWriter w = new StreamWriter(fs);
 				w.Write(sb.ToString());
 				w.Close();
@@ -232,9 +232,8 @@ namespace AdoAction
 				if (mstrString71 != "") sb.Replace(mstrString71, mstrString72);
 				if (mstrString81 != "") sb.Replace(mstrString81, mstrString82);
 				if (mstrString91 != "") sb.Replace(mstrString91, mstrString92);
-				// As in ReplaceWriteFullText, the file must already exist and is not truncated
-				// first.
-				FileStream fs = new FileStream(mstrFileName, System.IO.FileMode.Open, System.IO.FileAccess.Write, System.IO.FileShare.Write);
+				// As in ReplaceWriteFullText, the file must already exist and is truncated first.
+				FileStream fs = new FileStream(mstrFileName, System.IO.FileMode.Truncate, System.IO.FileAccess.Write, System.IO.FileShare.Write);
 				StreamWriter w = new StreamWriter(fs);
 				w.Write(sb.ToString());
 				w.Close();
@@ -639,15 +638,15 @@ namespace AdoAction
 				int ptr = 0;
 				while (true)
 				{
-					// The search starts at index 2 to step past the leading space and at least one
-					// character of the first word.
-					ptr = mstrFullText.IndexOf(" ", 2);
-					if (ptr < 0) break;
-					count = 1;
-					strWord = mstrFullText.Substring(0, ptr);
+					// The first word of what remains, without its padding.
+					strWord = mstrFullText.Trim();
+					ptr = strWord.IndexOf(" ");
+					if (ptr > 0) strWord = strWord.Substring(0, ptr);
 					// Stops when only spaces remain, which is how the loop ends once every word
 					// has been removed.
 					if (strWord.Trim() == "") break;
+					count = 0;
+					ptr = -1;
 					while (true)
 					{
 						ptr++;
@@ -656,10 +655,13 @@ namespace AdoAction
 						if (ptr < 0) break;
 						count++;
 					}
-					// Removing the word also removes it inside longer words, so later counts can
-					// differ from whole-word counts.
-					sb.Replace(strWord, " ");
-					mstrFullText = sb.ToString();
+					// Only whole-word copies are removed. Each leaves two spaces, so a copy next to
+					// it keeps its own, and the replace repeats until none is left.
+					while (mstrFullText.IndexOf(" " + strWord + " ") >= 0)
+					{
+						sb.Replace(" " + strWord + " ", "  ");
+						mstrFullText = sb.ToString();
+					}
 					DataRow dr = mds.Tables[0].NewRow();
 					dr[0] = strWord;
 					dr[1] = count;
