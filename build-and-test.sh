@@ -11,14 +11,14 @@ if ! dpkg -s $PACKAGES >/dev/null 2>&1; then
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $PACKAGES >/dev/null
 fi
 
-# A display for the Windows Forms tests.
-if [ -z "${DISPLAY:-}" ]; then
-  export DISPLAY=:97
-  if ! xdpyinfo >/dev/null 2>&1 && ! [ -e /tmp/.X11-unix/X97 ]; then
-    Xvfb :97 -screen 0 1280x1024x24 >/dev/null 2>&1 &
-    sleep 2
-  fi
-fi
+# A display for the Windows Forms tests: a new Xvfb on a free display number, which it prints
+# once it accepts connections (an old DISPLAY or a stale /tmp/.X11-unix socket is not trusted).
+XVFB_DISPLAY_FILE=$(mktemp)
+Xvfb -displayfd 1 -screen 0 1280x1024x24 >"$XVFB_DISPLAY_FILE" 2>/dev/null &
+XVFB_PID=$!
+trap 'kill $XVFB_PID 2>/dev/null || true; rm -f "$XVFB_DISPLAY_FILE"' EXIT
+for i in $(seq 1 60); do [ -s "$XVFB_DISPLAY_FILE" ] && break; sleep 0.5; done
+export DISPLAY=":$(head -n 1 "$XVFB_DISPLAY_FILE")"
 
 # PostgreSQL on this machine for the ODBC tests (user postgres, password postgres).
 service postgresql start >/dev/null
