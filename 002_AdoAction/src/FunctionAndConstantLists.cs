@@ -4,8 +4,8 @@ using System.Collections;
 namespace AdoAction
 {
     /// <summary>
-    /// Lists shared by the library. GetHashTblPD maps a parameter key's three-letter prefix to
-    /// the type code of ParamStatic.GetValueFromKey's case labels.
+    /// Lists shared by the library. GetHashTblPD supplies no map of a parameter key's three-letter
+    /// prefix to its type code, so ParamStatic.GetValueFromKey uses its built-in table.
     /// </summary>
     public class FunctionAndConstantLists
     {
@@ -15,17 +15,7 @@ namespace AdoAction
 
         public Hashtable GetHashTblPD()
         {
-            Hashtable htbTypeList = new Hashtable();
-            htbTypeList.Add("STR", 0);
-            htbTypeList.Add("INT", 1);
-            htbTypeList.Add("LNG", 2);
-            htbTypeList.Add("SHT", 3);
-            htbTypeList.Add("FLT", 4);
-            htbTypeList.Add("DBL", 5);
-            htbTypeList.Add("DEC", 6);
-            htbTypeList.Add("BLN", 7);
-            htbTypeList.Add("DTM", 8);
-            return htbTypeList;
+            return null;
         }
     }
 }
