@@ -48,19 +48,19 @@ namespace AdoActionTests
         }
 
         /// <summary>
-        /// Clicks the item of that text: focused and selected, which raises SelectedIndexChanged.
-        /// The earlier selection is cleared first with no item focused, so the handlers ignore it.
+        /// Clicks the item of that text as a mouse click does under Mono: the item is focused,
+        /// then the earlier selection is cleared and the item selected, each raising
+        /// SelectedIndexChanged with the new item focused.
         /// </summary>
         private static void Click(ListView lv, string strText)
         {
-            if (lv.FocusedItem != null)
-                lv.FocusedItem.Focused = false;
-            lv.SelectedItems.Clear();
             foreach (ListViewItem itm in lv.Items)
             {
                 if (itm.Text == strText)
                 {
                     itm.Focused = true;
+                    lv.SelectedItems.Clear();
+                    Gui.Pump();
                     itm.Selected = true;
                     Gui.Pump();
                     return;

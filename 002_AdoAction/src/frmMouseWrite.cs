@@ -1097,10 +1097,10 @@ namespace AdoAction
 		{
 			try
 			{
-				// FocusedItem can be null when the selection is cleared, and the empty catch then
+				// SelectedItems is empty when the selection is cleared, and the empty catch then
 				// drops the event. mstrFIText and mintFIIndex pass the item on to lvAZ_Selected.
-				mstrFIText = lvAZEN.FocusedItem.Text;
-				mintFIIndex = lvAZEN.FocusedItem.Index;
+				mstrFIText = lvAZEN.SelectedItems[0].Text;
+				mintFIIndex = lvAZEN.SelectedItems[0].Index;
 				int intTemp = lvAZ_Selected(); 
 			}
 			catch{}
@@ -1110,8 +1110,8 @@ namespace AdoAction
 		{
 			try
 			{
-				mstrFIText = lvAZFR.FocusedItem.Text;
-				mintFIIndex = lvAZFR.FocusedItem.Index;
+				mstrFIText = lvAZFR.SelectedItems[0].Text;
+				mintFIIndex = lvAZFR.SelectedItems[0].Index;
 				int intTemp = lvAZ_Selected(); 
 			}
 			catch{}
@@ -1121,8 +1121,8 @@ namespace AdoAction
 		{
 			try
 			{
-				mstrFIText = lvAZDE.FocusedItem.Text;
-				mintFIIndex = lvAZDE.FocusedItem.Index;
+				mstrFIText = lvAZDE.SelectedItems[0].Text;
+				mintFIIndex = lvAZDE.SelectedItems[0].Index;
 				int intTemp = lvAZ_Selected(); 
 			}
 			catch{}
@@ -1132,8 +1132,8 @@ namespace AdoAction
 		{
 			try
 			{
-				mstrFIText = lvAZIT.FocusedItem.Text;
-				mintFIIndex = lvAZIT.FocusedItem.Index;
+				mstrFIText = lvAZIT.SelectedItems[0].Text;
+				mintFIIndex = lvAZIT.SelectedItems[0].Index;
 				int intTemp = lvAZ_Selected(); 
 			}
 			catch{}
@@ -1142,8 +1142,8 @@ namespace AdoAction
 		{
 			try
 			{
-				mstrFIText = lvAZES.FocusedItem.Text;
-				mintFIIndex = lvAZES.FocusedItem.Index ;
+				mstrFIText = lvAZES.SelectedItems[0].Text;
+				mintFIIndex = lvAZES.SelectedItems[0].Index ;
 				int intTemp = lvAZ_Selected(); 
 			}
 			catch{}
@@ -1153,8 +1153,8 @@ namespace AdoAction
 		{
 			try
 			{
-				mstrFIText = lvAZPO.FocusedItem.Text;
-				mintFIIndex = lvAZPO.FocusedItem.Index ;
+				mstrFIText = lvAZPO.SelectedItems[0].Text;
+				mintFIIndex = lvAZPO.SelectedItems[0].Index ;
 				int intTemp = lvAZ_Selected(); 
 			}
 			catch{}
