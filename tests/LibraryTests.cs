@@ -196,9 +196,15 @@ namespace AdoActionTests
                 new AdoActions().ExecuteNonQuery(AdoActions.DataBaseTypeEnum.OleDb, WorkFolder.JetString(strMdb),
                     "update MWrite set NrOff = 1 where SString = 'the'; delete from MWrite where SString = 'water'");
                 WorkFolder.ResetShared();
+                // The file GetAllWordsFreqsFromFolder would hand on: copies of a word next to each
+                // other, and one after a no-break space, are each counted once.
+                string strText = Path.Combine(wf.Path, "text.txt");
+                File.WriteAllText(strText, "the the water the the\n\u00A0the");
+                typeof(FileStuff).GetField("mstrFileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(fs, strText);
+                Assert.Equal(0, fs.GetWordsFreqsFromFile());
                 Assert.Equal(0, fs.WriteMdsToAccess());
-                Assert.Equal("980", Scalar(strMdb, "select NrOff from MWrite where SString = 'the'"));
-                Assert.Equal("360", Scalar(strMdb, "select NrOff from MWrite where SString = 'water'"));
+                Assert.Equal("985", Scalar(strMdb, "select NrOff from MWrite where SString = 'the'"));
+                Assert.Equal("361", Scalar(strMdb, "select NrOff from MWrite where SString = 'water'"));
                 Assert.Contains("water." + Environment.NewLine, File.ReadAllText(strWords));
 
                 File.Delete(strWords);
@@ -399,13 +405,13 @@ namespace AdoActionTests
             {
                 TextFile tf = new TextFile();
                 tf.FileName = Path.Combine(wf.Path, "w.txt");
-                File.WriteAllText(tf.FileName, "the cat the\r\nsat on the mat, the end. then the the");
+                File.WriteAllText(tf.FileName, "the cat the\r\nsat on the mat, the end. then the the\n\tindented the line");
                 Assert.Equal(0, tf.GetWordsFreqsFromFile());
                 DataTable dt = ((DataSet)typeof(TextFile).GetField("mds", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tf)).Tables[0];
                 string strCounts = "";
                 foreach (DataRow dr in dt.Rows)
                     strCounts += dr[0] + "=" + dr[1] + " ";
-                Assert.Equal("the=6 cat=1 sat=1 on=1 mat=1 end=1 then=1 ", strCounts);
+                Assert.Equal("the=7 cat=1 sat=1 on=1 mat=1 end=1 then=1 \tindented=1 line=1 ", strCounts);
             }
         }
     }

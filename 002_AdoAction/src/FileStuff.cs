@@ -1494,8 +1494,8 @@ namespace AdoAction
 					// separators.
 					sb.Replace("  ", " ");
 					mstrFullText = sb.ToString();
-					mstrFullText = mstrFullText.Trim() + " ";
-					mstrFullText = mstrFullText.Trim() + " ";
+					mstrFullText = mstrFullText.Trim(' ') + " ";
+					mstrFullText = mstrFullText.Trim(' ') + " ";
 					try
 					{
 						// The search starts at index 1 so a leading space cannot end the word at
@@ -1516,14 +1516,16 @@ namespace AdoAction
 					intc = 1;
 					// The word is padded with spaces so the count below matches whole words only,
 					// not substrings of longer words.
-					strWord = " " + mstrFullText.Substring(0,intIndexOf).Trim() + " ";
+					strWord = " " + mstrFullText.Substring(0,intIndexOf).Trim(' ') + " ";
 					
 					if (strWord.Trim()=="")
 					{
 						break;
 					}
 
-					
+					// The first word's closing space opens a copy right after it, so the search
+					// starts on that space.
+					intIndexOf--;
 					while (true)
 					{
 						// Stepping past the previous match prevents the same occurrence from being
@@ -1541,13 +1543,16 @@ namespace AdoAction
 					}
 
 					// Removing every padded copy of the word guarantees the outer loop advances.
-					// Neighbouring copies that share a single space may survive one Replace and be
-					// counted again on a later pass.
-					sb.Replace(strWord," ");
+					// Neighbouring copies that share a single space survive one Replace, so it
+					// repeats until none is left.
+					while (sb.ToString().IndexOf(strWord) >= 0)
+					{
+						sb.Replace(strWord," ");
+					}
 					sb.Replace("  "," ");
 
 					mstrFullText = sb.ToString();
-					mstrFullText = mstrFullText.Trim() + " ";
+					mstrFullText = mstrFullText.Trim(' ') + " ";
 					r = mdswf.Tables[0].NewRow();
 					r[0] = strWord.Trim();
 					r[1] = intc;

@@ -638,8 +638,9 @@ namespace AdoAction
 				int ptr = 0;
 				while (true)
 				{
-					// The first word of what remains, without its padding.
-					strWord = mstrFullText.Trim();
+					// The first word of what remains, without its padding: only spaces are trimmed,
+					// so the word is exactly what lies between spaces, as it is counted and removed.
+					strWord = mstrFullText.Trim(' ');
 					ptr = strWord.IndexOf(" ");
 					if (ptr > 0) strWord = strWord.Substring(0, ptr);
 					// Stops when only spaces remain, which is how the loop ends once every word
