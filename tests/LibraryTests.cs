@@ -405,13 +405,13 @@ namespace AdoActionTests
             {
                 TextFile tf = new TextFile();
                 tf.FileName = Path.Combine(wf.Path, "w.txt");
-                File.WriteAllText(tf.FileName, "the cat the\r\nsat on the mat, the end. then the the\n\tindented the line");
+                File.WriteAllText(tf.FileName, "the cat the\r\nsat on the mat, the end. then the the\n\tindented the line\n\t\nlast words");
                 Assert.Equal(0, tf.GetWordsFreqsFromFile());
                 DataTable dt = ((DataSet)typeof(TextFile).GetField("mds", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tf)).Tables[0];
                 string strCounts = "";
                 foreach (DataRow dr in dt.Rows)
                     strCounts += dr[0] + "=" + dr[1] + " ";
-                Assert.Equal("the=7 cat=1 sat=1 on=1 mat=1 end=1 then=1 \tindented=1 line=1 ", strCounts);
+                Assert.Equal("the=7 cat=1 sat=1 on=1 mat=1 end=1 then=1 indented=1 line=1 last=1 words=1 ", strCounts);
             }
         }
     }

@@ -619,6 +619,7 @@ namespace AdoAction
 				sb.Replace("<", " ");
 				sb.Replace(">", " ");
 				sb.Replace("=", " ");
+				sb.Replace("\t", " ");
 				// Only one pass is made, so a run of four spaces becomes two, not one.
 				sb.Replace("  ", " ");
 				// A leading and trailing space let every word be matched as " word " including the
