@@ -158,6 +158,18 @@ namespace AdoActionTests
                 AdoActions maa = Pg("select * from adoaction_nosuchtable");
                 Assert.Null(maa.SelectDataView());
                 Assert.NotEqual("", maa.ErrorMessage);
+
+                // Stored markup is encoded; a failed select gives the error marker, never the
+                // rows or the columns of an earlier select on the same instance.
+                Assert.Equal("<TR><TD>&lt;i&gt;ann</TD></TR>", Pg("select '<i>' || name from adoaction_people where age = 31").SelectHtmlTable());
+                Assert.Equal("<Error>Command Error</Error>", Pg("select * from adoaction_nosuchtable").SelectHtmlTable());
+                maa = Pg(strSql);
+                Assert.Equal("ann\nbob\n", maa.SelectMultLineString());
+                maa.SqlString = "select age from adoaction_people order by age";
+                Assert.Equal(new[] { "31", "42" }, maa.SelectArray());
+                Assert.Equal("<TR><TD>31</TD></TR><TR><TD>42</TD></TR>", maa.SelectHtmlTable());
+                maa.SqlString = "select * from adoaction_nosuchtable";
+                Assert.Equal("<Error>Command Error</Error>", maa.SelectMultLineString());
             }
         }
 
@@ -174,7 +186,8 @@ namespace AdoActionTests
                 Assert.Equal(1.25, Pg("select 1.25::numeric").SelectScalarDouble());
                 Assert.True(Pg("select 1").SelectScalarBool());
                 Assert.False(Pg("select 0").SelectScalarBool());
-                Assert.False(Pg("select 2").SelectScalarBool());
+                Assert.True(Pg("select 2").SelectScalarBool());
+                Assert.False(Pg("select 'x'").SelectScalarBool());
                 Assert.Equal(-999999L, Pg("select 'x'").SelectScalarLong());
             }
         }

@@ -87,6 +87,8 @@ namespace AdoActionTests
                     Gui.Pump();
                     Gui.Find<TextBox>(frm, "txtSeconds").Text = "180";
                     Gui.Find<Button>(frm, "btnSave").PerformClick();
+                    // The running monitor's next tick uses the saved value.
+                    Assert.Equal(180, typeof(frmDialupMonitor).GetField("mintSecondsPerUnit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(frm));
                     frm.ControlBox = false;
                     frm.Close();
                 });

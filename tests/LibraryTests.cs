@@ -22,6 +22,18 @@ namespace AdoActionTests
             }
         }
 
+        /// <summary>
+        /// The word counts held in the private data set of that name, as "word=count " pairs.
+        /// </summary>
+        private static string Counts(object objCounter, string strField)
+        {
+            DataTable dt = ((DataSet)objCounter.GetType().GetField(strField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objCounter)).Tables[0];
+            string strCounts = "";
+            foreach (DataRow dr in dt.Rows)
+                strCounts += dr[0] + "=" + dr[1] + " ";
+            return strCounts;
+        }
+
         private static int Count(string strText, string strPart)
         {
             return strText.Split(new[] { strPart }, StringSplitOptions.None).Length - 1;
@@ -175,6 +187,31 @@ namespace AdoActionTests
             }
         }
 
+        [Fact]
+        public void FileStuffCountsTheWordsOfEachListedFileOnce()
+        {
+            using (WorkFolder wf = new WorkFolder())
+            {
+                // temp.txt holds what the dir command lists; the batch file that runs it cannot be
+                // made here, so the listing written beforehand is read.
+                File.WriteAllText(Path.Combine(wf.Path, "a.txt"), "red green");
+                File.WriteAllText(Path.Combine(wf.Path, "b.txt"), "red");
+                File.WriteAllText(Path.Combine(wf.Path, "temp.txt"), Path.Combine(wf.Path, "a.txt") + "\n" + Path.Combine(wf.Path, "b.txt") + "\n");
+                FileStuff fs = new FileStuff();
+                fs.DirectoryTarget = wf.Path;
+                fs.FileSuffix = "txt";
+                fs.Sample = 50;
+                System.Threading.Thread thr = new System.Threading.Thread(() => fs.GetAllWordsFreqsFromFolder());
+                thr.IsBackground = true;
+                thr.Start();
+                Assert.True(thr.Join(20000), "a sampling run never ends");
+
+                fs.Sample = 0;
+                Assert.Equal(0, fs.GetAllWordsFreqsFromFolder());
+                Assert.Equal("red=2 green=1 ", Counts(fs, "mdswf"));
+            }
+        }
+
         private static object Scalar(string strMdb, string strSql)
         {
             AdoActions maa = new AdoActions();
@@ -216,9 +253,9 @@ namespace AdoActionTests
                 string strLists = Path.Combine(wf.Path, "C:", "samplesite", "Mousewrite");
                 Directory.CreateDirectory(strLists);
                 File.WriteAllText(Path.Combine(strLists, "WL_EN.txt"), "house\nwater.\n");
-                File.WriteAllText(Path.Combine(strLists, "WL_ES.txt"), "la casa nueva\nel agua\n");
+                File.WriteAllText(Path.Combine(strLists, "WL_ES.txt"), "la bella casa\nel agua\n");
                 Assert.Equal(0, fs.UpdateAccessLangsFromTextFiles());
-                Assert.Equal("casa nueva", Scalar(strMdb, "select SString_ES from MWrite where SString = 'house'"));
+                Assert.Equal("bella casa", Scalar(strMdb, "select SString_ES from MWrite where SString = 'house'"));
                 Assert.Equal("agua", Scalar(strMdb, "select SString_ES from MWrite where SString = 'water'"));
             }
         }
@@ -237,6 +274,22 @@ namespace AdoActionTests
                 Assert.Equal(-999999.99M, ParamStatic.GetDecimalValueFromKey("DEC_RATE"));
                 Assert.False(ParamStatic.GetBooleanValueFromKey("BLN_ON"));
                 Assert.Equal(0, Variables.ErrTrapStackCount);
+
+                // With the parameters loaded: a boolean that is not True or False, or is missing,
+                // gives the false sentinel too.
+                System.Collections.Hashtable htbCache = (System.Collections.Hashtable)typeof(ParamStatic).GetField("hashTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                htbCache["BLN_ON"] = "True";
+                htbCache["BLN_ODD"] = "maybe";
+                try
+                {
+                    Assert.True(ParamStatic.GetBooleanValueFromKey("BLN_ON"));
+                    Assert.False(ParamStatic.GetBooleanValueFromKey("BLN_ODD"));
+                    Assert.False(ParamStatic.GetBooleanValueFromKey("BLN_MISSING"));
+                }
+                finally
+                {
+                    htbCache.Clear();
+                }
             }
         }
 
@@ -314,6 +367,14 @@ namespace AdoActionTests
                 Assert.Equal(3, sh.RunShellCommand());
                 Assert.True(File.Exists(Path.Combine(wf.Path, "ran.txt")));
                 Assert.Contains("exit code not zero!: 3", wf.Log());
+
+                // No batch file can be made here (there is no folder c:), so nothing runs and the
+                // copy gives that failure; each path is quoted as one argument.
+                sh = new ShellCommand();
+                sh.SourceDirectory = wf.Path;
+                sh.DestinationDirectory = @"c:\my copy\";
+                Assert.Equal(-4, sh.RunRobocopy());
+                Assert.Equal("robocopy.exe \"" + wf.Path + "\" \"c:\\my copy\\\\\" /E /W:0 /R:0", sh.CommandLine);
 
                 sh = new ShellCommand();
                 sh.CommandLine = Script(wf.Path, "slow.sh", "sleep 10");
@@ -407,11 +468,7 @@ namespace AdoActionTests
                 tf.FileName = Path.Combine(wf.Path, "w.txt");
                 File.WriteAllText(tf.FileName, "the cat the\r\nsat on the mat, the end. then the the\n\tindented the line\n\t\nlast words");
                 Assert.Equal(0, tf.GetWordsFreqsFromFile());
-                DataTable dt = ((DataSet)typeof(TextFile).GetField("mds", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tf)).Tables[0];
-                string strCounts = "";
-                foreach (DataRow dr in dt.Rows)
-                    strCounts += dr[0] + "=" + dr[1] + " ";
-                Assert.Equal("the=7 cat=1 sat=1 on=1 mat=1 end=1 then=1 indented=1 line=1 last=1 words=1 ", strCounts);
+                Assert.Equal("the=7 cat=1 sat=1 on=1 mat=1 end=1 then=1 indented=1 line=1 last=1 words=1 ", Counts(tf, "mds"));
             }
         }
     }

@@ -1206,8 +1206,8 @@ namespace AdoAction
             // HTML rows. Renaming one without the other makes those lookups return null.
             string tmpsql = "dtTable";
 
-			//Set up our dataset and table
-            mdsDataSet.Clear();
+			//Set up our dataset and table: the table of an earlier select goes with its columns
+            mdsDataSet.Tables.Clear();
 
 			if (this.DataBaseType.Equals(DataBaseTypeEnum.OleDb))
 			{
@@ -1286,10 +1286,9 @@ namespace AdoAction
                 OdbcCommand OdbcCommandVar = new OdbcCommand(this.mstrSqlString, this.mcnOdbc);
                 OdbcDataAdapterVar.SelectCommand = OdbcCommandVar;
 
-                // The ODBC select is sent with CommandType.StoredProcedure, unlike the Text type
-                // used by the other providers. The SqlString here is treated as a procedure call
-                // by the ODBC driver.
-                OdbcDataAdapterVar.SelectCommand.CommandType = System.Data.CommandType.StoredProcedure;
+                // The ODBC select is sent as Text, like the other providers, so an ordinary SELECT
+                // runs as written.
+                OdbcDataAdapterVar.SelectCommand.CommandType = System.Data.CommandType.Text;
 
                 try
                 {
@@ -2008,8 +2007,8 @@ namespace AdoAction
         }
 
         /// <summary>
-        /// Runs the query through SelectScalarLong and maps only 0 and 1. Any other value,
-        /// including the -999999 failure sentinel, gives false, so a COUNT of 2 also gives false.
+        /// Runs the query through SelectScalarLong: 0 gives false and any count above 0 gives
+        /// true, so a COUNT of 2 also gives true. The -999999 failure sentinel gives false.
         /// </summary>
         public bool SelectScalarBool()
         {
@@ -2018,7 +2017,7 @@ namespace AdoAction
             lngResult = SelectScalarLong();
             if (lngResult == 0)
                 return false;
-            else if (lngResult == 1)
+            else if (lngResult > 0)
                 return true;
             //case anything else - will perhaps not happen - but just in case
             return false;
@@ -2284,9 +2283,12 @@ namespace AdoAction
         {
             string outString = "";
 
-            // The result of SelectDataView is not checked. After a failure, the view from an
-            // earlier call, or the initial empty view, is what gets joined here.
-            SelectDataView();
+            // A failed select gives the error marker, not the rows of an earlier view.
+            if (SelectDataView() == null)
+            {
+                this.mstrMultiLineOutputString = "<Error>Command Error</Error>";
+                return this.mstrMultiLineOutputString;
+            }
             foreach(DataRowView R in mdvDataView)
             {
                 // Each row contributes its first column followed by "\n", so two rows "a" and "b"
@@ -2311,19 +2313,21 @@ namespace AdoAction
         {
             string tmpString = "";
 
-            SelectDataView();
-
-            // The table is read by name. If no fill has ever created "dtTable", this lookup
-            // returns null.
+            // A failed select gives the error marker; only a filled "dtTable" is read by name.
+            if (SelectDataView() == null)
+            {
+                this.mstrHtmlTableOutputString = "<Error>Command Error</Error>";
+                return this.mstrHtmlTableOutputString;
+            }
             foreach (DataRow R in mdsDataSet.Tables["dtTable"].Rows)
             {
                 //row the users requests for
                 tmpString = tmpString + "<TR>";
                 foreach (DataColumn C in mdsDataSet.Tables["dtTable"].Columns)
                 {
-                    // Values are inserted as plain text without HTML encoding. The output is only
+                    // Values are HTML encoded, so stored markup shows as text. The output is only
                     // row and cell markup, with no enclosing table element.
-                    tmpString = tmpString + "<TD>" + R[C].ToString() + "</TD>";
+                    tmpString = tmpString + "<TD>" + System.Net.WebUtility.HtmlEncode(R[C].ToString()) + "</TD>";
                 }
                 tmpString = tmpString + "</TR>";
             }

@@ -1775,10 +1775,11 @@ XLog.WriteLog("","c:\\words.txt");
 						}
 					}
 
-					// With sampling on, the outer loop never breaks and sampling passes repeat
-					// indefinitely. With sampling off, the loop makes exactly one pass.
+					// With sampling on or off, the loop makes exactly one pass, so no file is
+					// counted twice.
 					if (this.mintSample >= 1 && this.mintSample <= 99)
 					{
+						break;
 					}
 					else
 					{
@@ -1867,22 +1868,23 @@ XLog.WriteLog("","c:\\words.txt");
 
 				XTextFile2.ReadNextLine();
 				strTwo = XTextFile2.LineText;
-				// These replacements strip the article text anywhere in the string, not only at
-				// the start. Example: "bella casa" becomes "belcasa" after "la " is removed.
-				strTwo = strTwo.Replace("el ","");
-				strTwo = strTwo.Replace("los ","");
-				strTwo = strTwo.Replace("las ","");
-				strTwo = strTwo.Replace("la ","");
+				// These replacements strip the articles as whole words only: the leading space
+				// keeps the letters inside a word. Example: "la bella casa" becomes "bella casa".
+				strTwo = " " + strTwo;
+				strTwo = strTwo.Replace(" el "," ");
+				strTwo = strTwo.Replace(" los "," ");
+				strTwo = strTwo.Replace(" las "," ");
+				strTwo = strTwo.Replace(" la "," ");
 
-				strTwo = strTwo.Replace("El ","");
-				strTwo = strTwo.Replace("Los ","");
-				strTwo = strTwo.Replace("Las ","");
-				strTwo = strTwo.Replace("La ","");
+				strTwo = strTwo.Replace(" El "," ");
+				strTwo = strTwo.Replace(" Los "," ");
+				strTwo = strTwo.Replace(" Las "," ");
+				strTwo = strTwo.Replace(" La "," ");
 
-				strTwo = strTwo.Replace("EL ","");
-				strTwo = strTwo.Replace("LOS ","");
-				strTwo = strTwo.Replace("LAS ","");
-				strTwo = strTwo.Replace("LA ","");
+				strTwo = strTwo.Replace(" EL "," ");
+				strTwo = strTwo.Replace(" LOS "," ");
+				strTwo = strTwo.Replace(" LAS "," ");
+				strTwo = strTwo.Replace(" LA "," ");
 
 				strTwo = strTwo.Replace(".","");
 				strOne = strOne.Replace(".","");

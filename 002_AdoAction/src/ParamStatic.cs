@@ -336,10 +336,10 @@ namespace AdoAction
                     catch { Debug.Write(""); mdecValue = -999999.99M; }
                     break;
                 case 7: // boolean
-                    // This conversion has no catch. A BLN value that is not "True" or "False",
-                    // ignoring case, including "" for a missing key, throws FormatException to the
-                    // caller.
-                    mblnValue = Convert.ToBoolean(mstrValue);
+                    // A BLN value that is not "True" or "False", ignoring case, including "" for a
+                    // missing key, gives the false sentinel.
+                    try { mblnValue = Convert.ToBoolean(mstrValue); }
+                    catch { Debug.Write(""); mblnValue = false; }
                     break;
                 case 8: // datetime
                     // An empty DTM value, including one from a missing key, gives the current time

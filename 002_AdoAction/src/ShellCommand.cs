@@ -187,12 +187,15 @@ namespace AdoAction
       // .bat file.
       blnIsCmdExeCommand = true;
 
-      // The paths are joined with spaces and no quotes, so a path containing a space splits into
-      // separate arguments. /E copies subfolders including empty ones, /W sets the seconds to wait
-      // between retries and /R the number of retries.
-      this.strCommandLine = "robocopy.exe " + this.SourceDirectory + " " + this.DestinationDirectory + " /E /W:" + this.RobocopyWaitSeconds.ToString() + " /R:" + this.RobocopyRetries.ToString();
+      // Each path is quoted, so a path containing a space stays one argument; a closing backslash
+      // is doubled so that it does not escape the quote. /E copies subfolders including empty
+      // ones, /W sets the seconds to wait between retries and /R the number of retries.
+      string strSource = this.SourceDirectory.EndsWith(@"\") ? this.SourceDirectory + @"\" : this.SourceDirectory;
+      string strDestination = this.DestinationDirectory.EndsWith(@"\") ? this.DestinationDirectory + @"\" : this.DestinationDirectory;
+      this.strCommandLine = "robocopy.exe \"" + strSource + "\" \"" + strDestination + "\" /E /W:" + this.RobocopyWaitSeconds.ToString() + " /R:" + this.RobocopyRetries.ToString();
 
-      RunShellCommand();
+      // The result of the run, as RunShellCommand gives it, is the result of the copy.
+      intReturn = RunShellCommand();
 
       return intReturn;
     } // end of function RunRoboCopy
@@ -248,27 +251,37 @@ namespace AdoAction
       if (blnIsCmdExeCommand == true)
       {
         // Candidate batch names run from c:\tmp1000.bat to c:\tmp9998.bat. Up to 100 picks are
-        // tried, and if all of them exist, the last name picked is still used below.
+        // tried. A name is taken only by creating its file new, in the same step that writes the
+        // command line, so a file that already exists, or that another user makes, is never run.
         Random r = new Random();
+        bool blnCreated = false;
 
         for (int i64 = 0; i64 < 100; i64++)
         {
           int i32 = r.Next(8999) + 1000;
           strTempFileName = "c:\\tmp" + i32.ToString() + ".bat";
           Debug.Write(strTempFileName);
-          if (File.Exists(strTempFileName) == false)
+          try
           {
+            using (StreamWriter swBatch = new StreamWriter(new FileStream(strTempFileName, FileMode.CreateNew, FileAccess.Write)))
+              swBatch.WriteLine(strCommandLine);
+            blnCreated = true;
             break;
+          }
+          catch
+          {
           }
         } // end of search loop
 
-        // The command line is written into the chosen batch file only when that file does not
-        // exist yet.
-        if (File.Exists(strTempFileName) == false)
+        // Nothing is run when no batch file of our own could be made.
+        if (blnCreated == false)
         {
           FWriteLog objLog = new FWriteLog();
-          lngReturn = objLog.WriteLog(strCommandLine, strTempFileName);
+          lngReturn = objLog.WriteLog("Problem in ShellCommand - could not create a temporary batch file! - process aborted!: " + strCommandLine, "");
           objLog = null;
+
+          intReturn = -4;
+          return intReturn;
         } // end of write command line to command file
 
 

@@ -314,9 +314,11 @@ namespace AdoAction
 			mpf.ParameterFileName = Environment.CurrentDirectory +  @"\App.ini";
 			mpf.ParameterName = "SecondsPerUnit";
 			// The text box contents are written as they are, without checking that they form a
-			// number. A bad value falls back to 60 the next time the form loads.
+			// number. The running monitor then loads the saved value, so the next tick uses it; a
+			// bad value falls back to 60.
 			mpf.ParameterStringValue = txtSeconds.Text.ToString();
 			mintRetVal = mpf.WriteRewriteStringValue();
+			LoadParametersFromFile();
 
 			return mintRetVal;
 
