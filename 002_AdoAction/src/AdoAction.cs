@@ -345,7 +345,7 @@ namespace AdoAction
                         maa.DataBaseType = AdoActions.DataBaseTypeEnum.OleDb;
                         // Doubling single quotes keeps a user name containing an apostrophe from
                         // ending the SQL literal. A null name is stored as empty.
-                        maa.SqlString = "insert into DialupMonitor (DdateTime, Sseconds, WholeMinutes, DdateTimeString, UserName)  values ('" + mdtm.ToString() + "'," + mdblSecsConnected.ToString() + "," + mintWholeMinutes.ToString() + ",'" + mdtm.ToString() + "','" + (username ?? "").Replace("'", "''") + "')";
+                        maa.SqlString = "insert into DialupMonitor (DdateTime, Sseconds, WholeMinutes, DdateTimeString, UserName)  values ('" + mdtm.ToString() + "'," + mdblSecsConnected.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + mintWholeMinutes.ToString() + ",'" + mdtm.ToString() + "','" + (username ?? "").Replace("'", "''") + "')";
                         System.Diagnostics.Debug.WriteLine(maa.SqlString);
                         maa.ExecuteNonQuery();
                         maa = null;
@@ -790,6 +790,7 @@ namespace AdoAction
             try
             {
                 sr.Close();
+                mblnFileIsOpened=false;
                 return 0;
             }
             catch(System.Exception ex)
@@ -837,8 +838,9 @@ namespace AdoAction
                 try
                 {
                     // At end of file the reader is closed here, so the caller need not call
-                    // CloseFile afterwards.
+                    // CloseFile afterwards; a later read opens the file again.
                     sr.Close();
+                    mblnFileIsOpened=false;
                 }
                 catch(System.Exception ex)
                 {

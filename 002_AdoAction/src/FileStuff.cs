@@ -253,6 +253,8 @@ namespace AdoAction
 			
 			catch
 			{
+				// A file that could not be deleted, locked or read-only, is a failure.
+				return -2;
 			}
 
 			// second check the file directory

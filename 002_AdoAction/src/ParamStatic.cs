@@ -110,8 +110,8 @@ namespace AdoAction
             try
             {
 
-                // Clearing first means a reload replaces every entry. A failed load can leave the
-                // cache empty or only partly filled.
+                // Clearing first means a reload replaces every entry. A failed load leaves the
+                // cache empty, so the next lookup loads it again.
                 hashTable.Clear();
 
                 dataView = objAction.SelectDataView();
@@ -119,8 +119,8 @@ namespace AdoAction
                 foreach (DataRowView dataRowView in dataView)
                 {
                     // Column 0 is the key and column 1 the value, both stored as text. A repeated
-                    // key makes Hashtable.Add throw. The load then ends in the catch and returns
-                    // -1, keeping only the rows read before the duplicate.
+                    // key makes Hashtable.Add throw. The load then ends in the catch, which empties
+                    // the cache again, and returns -1.
                     hashTable.Add(dataRowView[0].ToString(), dataRowView[1].ToString());
                 } // end of key value Parameters loop
 
@@ -129,6 +129,7 @@ namespace AdoAction
             } // end of try block, 
             catch (System.Exception outerException)
             {
+                hashTable.Clear();
                 ErrorTrapping objError = new ErrorTrapping();
                 intReturn = objError.LogError(outerException);
                 intReturn = -1;

@@ -12,10 +12,10 @@ namespace AdoAction
     private int mintStringLength = 3;
     private string mstrRandomIntegerString = "";
     /// <summary>
-    /// The seed is the current second, 0 to 59. Two instances created within the same second
-    /// produce the same sequence, and there are only 60 possible sequences.
+    /// The default seed comes from the system clock's tick count, so instances made at other
+    /// moments draw other sequences.
     /// </summary>
-    private Random mr = new Random(DateTime.Now.Second);
+    private Random mr = new Random();
     private int mintMaxSleepMilliSecs = 1000;
     private int mintMinSleepMilliSecs = 10;
     private string mstrFilePrefix = "";
@@ -122,7 +122,8 @@ namespace AdoAction
 
       objFileStuff.DirectoryTarget = mstrRandomFileNameBaseDir;
       intReturn = objFileStuff.CheckCreateDirectory();
-
+      if (intReturn != 0)
+        return intReturn;
 
       // The default range 0..1000 is widened to 1001..9999 so file names get four digits. Any
       // other range set by the caller is kept as it is. For example, prefix "F" and suffix "txt"

@@ -446,6 +446,7 @@ namespace AdoAction
 
       try
       {
+        proc.Dispose();
         proc = null;
       }
       catch

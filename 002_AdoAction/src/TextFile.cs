@@ -286,12 +286,13 @@ namespace AdoAction
 
 		/// <summary>
 		/// Opens the reader used by ReadNextLine and resets the end-of-file flag so a file can be
-		/// read again from the start.
+		/// read again from the start. A reader still open from before is closed first.
 		/// </summary>
 		public int OpenShared()
 		{
 			try
 			{
+				if (sr != null) sr.Close();
 				FileStream fs = new FileStream(mstrFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 				sr = new StreamReader(fs);
 				mblnIsEndOfFile = false;

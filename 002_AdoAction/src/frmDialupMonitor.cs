@@ -281,7 +281,7 @@ namespace AdoAction
 
 		private void btnClose_Click(object sender, System.EventArgs e)
 		{
-			DialogResult dr = MessageBox.Show("", "This will stop monitoring if you continue!!", MessageBoxButtons.OKCancel);
+			DialogResult dr = MessageBox.Show("This will stop monitoring if you continue!!", "", MessageBoxButtons.OKCancel);
 			if (dr == DialogResult.OK)
 			{
 

@@ -610,7 +610,6 @@ namespace AdoAction
 			this.lvAZIT.Size = new System.Drawing.Size(306, 492);
 			this.lvAZIT.TabIndex = 16;
 			this.lvAZIT.View = System.Windows.Forms.View.List;
-			this.lvAZIT.SystemColorsChanged += new System.EventHandler(this.lvAZIT_SelectedIndexChanged);
 			this.lvAZIT.SelectedIndexChanged += new System.EventHandler(this.lvAZIT_SelectedIndexChanged);
 			// 
 			// chkDirect
@@ -1250,7 +1249,13 @@ namespace AdoAction
 								// plus a closing quote complete the literal. Doubling single
 								// quotes keeps a word such as l'eau inside it.
 								maa.SqlString = mstrXlateString + mstrFIText.Replace("'", "''") + "'" ;
-								maa.SelectDataView() ;
+								// A failed lookup is shown, and the word neither is written nor
+								// joins the search prefix.
+								if ( maa.SelectDataView() == null )
+								{
+									MessageBox.Show(maa.ErrorMessage) ;
+									return 0 ;
+								}
 								mdv = null ;
 								mdv = maa.DataView ;
 								// The <> condition in the lookup drops rows whose translation
@@ -1324,7 +1329,8 @@ namespace AdoAction
 						maa.DataBaseType = AdoActions.DataBaseTypeEnum.OleDb ;
 						GetMaxRows() ;
 						maa.MaxRows = mintMaxRows;
-						maa.SelectDataView() ;
+						// A failed search is shown, so the list is not taken for its result.
+						if ( maa.SelectDataView() == null ) MessageBox.Show(maa.ErrorMessage) ;
 						mdv = null ;
 						mdv = maa.DataView ;
 						lvSelect.Clear();
@@ -1409,7 +1415,8 @@ namespace AdoAction
 						GetMaxRows() ;
 						maa.MaxRows = mintMaxRows;
 						maa.SqlString = mstrXlateString + mstrFIText.Replace("'", "''") + "'" ;
-						maa.SelectDataView() ;
+						// A failed lookup is shown; the word is then not written.
+						if ( maa.SelectDataView() == null ) MessageBox.Show(maa.ErrorMessage) ;
 						mdv = null ;
 						mdv = maa.DataView ;
 						if ( mdv.Table.Rows.Count == 0 )
@@ -2154,7 +2161,8 @@ namespace AdoAction
 				// gets the same top rows by NrOff, and each is re-sorted alphabetically
 				// afterwards.
 				maa.SqlString = "select SString, SString_DE, sstring_ES, sstring_FR,sstring_IT,  sstring_PO from MWrite order by nroff desc " ;
-				maa.SelectDataView() ;
+				// A failed load is shown, so empty word lists are not taken for the contents.
+				if ( maa.SelectDataView() == null ) MessageBox.Show(maa.ErrorMessage) ;
 				mdv = maa.DataView ;
 				lvSelect.Clear();
 				lvSelect.Alignment = System.Windows.Forms.ListViewAlignment.SnapToGrid ;
