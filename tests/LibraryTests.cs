@@ -192,8 +192,8 @@ namespace AdoActionTests
         {
             using (WorkFolder wf = new WorkFolder())
             {
-                // temp.txt holds what the dir command lists; the batch file that runs it cannot be
-                // made here, so the listing written beforehand is read.
+                // temp.txt holds what the dir command lists: with every batch file name taken, the
+                // dir batch does not run (Mono could not start it), and this listing is read.
                 File.WriteAllText(Path.Combine(wf.Path, "a.txt"), "red green");
                 File.WriteAllText(Path.Combine(wf.Path, "b.txt"), "red");
                 File.WriteAllText(Path.Combine(wf.Path, "temp.txt"), Path.Combine(wf.Path, "a.txt") + "\n" + Path.Combine(wf.Path, "b.txt") + "\n");
@@ -201,13 +201,16 @@ namespace AdoActionTests
                 fs.DirectoryTarget = wf.Path;
                 fs.FileSuffix = "txt";
                 fs.Sample = 50;
-                System.Threading.Thread thr = new System.Threading.Thread(() => fs.GetAllWordsFreqsFromFolder());
-                thr.IsBackground = true;
-                thr.Start();
-                Assert.True(thr.Join(20000), "a sampling run never ends");
+                WithBatchNamesTaken(() =>
+                {
+                    System.Threading.Thread thr = new System.Threading.Thread(() => fs.GetAllWordsFreqsFromFolder());
+                    thr.IsBackground = true;
+                    thr.Start();
+                    Assert.True(thr.Join(20000), "a sampling run never ends");
 
-                fs.Sample = 0;
-                Assert.Equal(0, fs.GetAllWordsFreqsFromFolder());
+                    fs.Sample = 0;
+                    Assert.Equal(0, fs.GetAllWordsFreqsFromFolder());
+                });
                 Assert.Equal("red=2 green=1 ", Counts(fs, "mdswf"));
             }
         }
@@ -355,6 +358,41 @@ namespace AdoActionTests
             return strFile;
         }
 
+        [DllImport("libc", SetLastError = true)]
+        private static extern int open(string strPath, int intFlags, int intMode);
+
+        [DllImport("libc")]
+        private static extern int close(int intFd);
+
+        /// <summary>
+        /// Runs the body with every batch file name that ShellCommand may pick taken in the
+        /// temporary folder, by files made here (new only, O_CREAT | O_EXCL; libc, as MONO_IOMAP
+        /// makes each managed look-up of a missing file slow) and deleted afterwards.
+        /// </summary>
+        private static void WithBatchNamesTaken(Action body)
+        {
+            System.Collections.Generic.List<string> lstMade = new System.Collections.Generic.List<string>();
+            try
+            {
+                for (int i = 1000; i <= 9998; i++)
+                {
+                    string strFile = Path.Combine(Path.GetTempPath(), "tmp" + i + ".bat");
+                    int intFd = open(strFile, 0xC1, 420);
+                    if (intFd >= 0)
+                    {
+                        close(intFd);
+                        lstMade.Add(strFile);
+                    }
+                }
+                body();
+            }
+            finally
+            {
+                foreach (string strFile in lstMade)
+                    File.Delete(strFile);
+            }
+        }
+
         [Fact]
         public void ShellCommandRunsAFileAndKillsItAfterTheTimeout()
         {
@@ -368,13 +406,19 @@ namespace AdoActionTests
                 Assert.True(File.Exists(Path.Combine(wf.Path, "ran.txt")));
                 Assert.Contains("exit code not zero!: 3", wf.Log());
 
-                // No batch file can be made here (there is no folder c:), so nothing runs and the
-                // copy gives that failure; each path is quoted as one argument.
+                // The copy line, each path quoted as one argument, goes into a new batch file in
+                // the temporary folder; Mono cannot start a batch file, so the run stops there.
                 sh = new ShellCommand();
                 sh.SourceDirectory = wf.Path;
                 sh.DestinationDirectory = @"c:\my copy\";
-                Assert.Equal(-4, sh.RunRobocopy());
-                Assert.Equal("robocopy.exe \"" + wf.Path + "\" \"c:\\my copy\\\\\" /E /W:0 /R:0", sh.CommandLine);
+                Assert.Throws<System.ComponentModel.Win32Exception>(() => sh.RunRobocopy());
+                string strLine = "robocopy.exe \"" + wf.Path + "\" \"c:\\my copy\\\\\" /E /W:0 /R:0";
+                Assert.Equal(strLine, sh.CommandLine);
+                string strBatch = Array.Find(Directory.GetFiles(Path.GetTempPath(), "tmp*.bat"), f => File.ReadAllText(f) == strLine + Environment.NewLine);
+                Assert.NotNull(strBatch);
+                File.Delete(strBatch);
+                // With every batch file name taken, nothing runs and the copy gives that failure.
+                WithBatchNamesTaken(() => Assert.Equal(-4, sh.RunRobocopy()));
 
                 sh = new ShellCommand();
                 sh.CommandLine = Script(wf.Path, "slow.sh", "sleep 10");

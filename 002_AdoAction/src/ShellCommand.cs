@@ -250,16 +250,17 @@ namespace AdoAction
 
       if (blnIsCmdExeCommand == true)
       {
-        // Candidate batch names run from c:\tmp1000.bat to c:\tmp9998.bat. Up to 100 picks are
-        // tried. A name is taken only by creating its file new, in the same step that writes the
-        // command line, so a file that already exists, or that another user makes, is never run.
+        // Candidate batch names run from tmp1000.bat to tmp9998.bat in the user's own temporary
+        // folder, where no other user can make or change a file. Up to 100 picks are tried. A
+        // name is taken only by creating its file new, in the same step that writes the command
+        // line, so a file that already exists is never run.
         Random r = new Random();
         bool blnCreated = false;
 
         for (int i64 = 0; i64 < 100; i64++)
         {
           int i32 = r.Next(8999) + 1000;
-          strTempFileName = "c:\\tmp" + i32.ToString() + ".bat";
+          strTempFileName = Path.Combine(Path.GetTempPath(), "tmp" + i32.ToString() + ".bat");
           Debug.Write(strTempFileName);
           try
           {
