@@ -769,6 +769,7 @@ namespace AdoAction
                 // OpenText reads the file as UTF-8 text.
                 sr = File.OpenText(mstrFileName);
                 mblnFileIsOpened=true;
+                mblnFileEndReached=false;
                 return 0;
             }
             catch(System.Exception ex)
