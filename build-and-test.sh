@@ -26,6 +26,6 @@ for i in $(seq 1 30); do pg_isready -q -h localhost && break; sleep 1; done
 su postgres -c "psql -q -c \"alter user postgres password 'postgres'\""
 
 export MONO_IOMAP=all
-dotnet build 001_GUI/DialupMonitor.csproj
-dotnet build 001_GUI/MouseTyper.csproj
+dotnet build GUI/DialupMonitor.csproj
+dotnet build GUI/MouseTyper.csproj
 dotnet test tests/AdoActionTests.csproj
