@@ -31,7 +31,7 @@ namespace AdoAction
             // Keeps the connection string built for the SQL Server run so it can be restored in
             // the loops below, after the Access run has replaced it.
             string strConnectionString="";
-            System.Diagnostics.Debug.Write(AppDomain.CurrentDomain.BaseDirectory.ToString());
+            System.Diagnostics.Debug.Write(AppDomain.CurrentDomain.BaseDirectory);
 
             int intBS=0;
             intBS = Constant.Constants.Debugging;
@@ -311,10 +311,10 @@ namespace AdoAction
                     {
                         mdtm = DateTime.Now;
                         mblnIsConnected = true;
-                        Thread.Sleep((int)3000);
+                        Thread.Sleep(3000);
                     }
                     else
-                        Thread.Sleep((int)3000);
+                        Thread.Sleep(3000);
                 }
                 catch
                 {
@@ -333,7 +333,7 @@ namespace AdoAction
                         // integer, so SecondsPerUnit must be nonzero, and any value under 60 gives
                         // 0 minutes. An exact multiple still adds a unit: 120 s at 60 s units
                         // gives 3.
-                        mintWholeMinutes = Convert.ToInt32((Convert.ToInt32(mintSecsConnected / mintSecondsPerUnit) + 1) * (mintSecondsPerUnit / 60));
+                        mintWholeMinutes = (mintSecsConnected / mintSecondsPerUnit + 1) * (mintSecondsPerUnit / 60);
                         mblnIsConnected = false;
                         string username = System.Environment.UserName;
                         maa = null;
@@ -367,7 +367,7 @@ namespace AdoAction
               while (true)
               {
                   this.DoStuff();                  
-                  Thread.Sleep((int)10000);
+                  Thread.Sleep(10000);
               }
           }
             
@@ -832,7 +832,7 @@ namespace AdoAction
 
             //if end of file has been reached or cannot read next line
             //close and tell the user that the end of the file has been reached
-            if((object)mstrOutputLine == null)
+            if(mstrOutputLine == null)
             {
                 mstrOutputLine = "";
                 mblnFileEndReached = true;

@@ -1449,7 +1449,7 @@ namespace AdoAction
             myObjArray = new object[X + 1, N];
 
             for (int i = 0; i <= N - 1; i++)
-                myObjArray[0, i] = mdvDataView.Table.Columns[i].Caption.ToString();
+                myObjArray[0, i] = mdvDataView.Table.Columns[i].Caption;
 
             int J = 1;
             foreach (DataRowView R in mdvDataView)

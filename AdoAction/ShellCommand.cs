@@ -440,7 +440,7 @@ namespace AdoAction
         catch
         {
           FWriteLog objLog = new FWriteLog();
-          lngReturn = objLog.WriteLog("Problem in ShellCommand - could not delete temporary batch file: " + strTempFileName.ToString(), "");
+          lngReturn = objLog.WriteLog("Problem in ShellCommand - could not delete temporary batch file: " + strTempFileName, "");
           objLog = null;
         } // end of delete catch
       } // end of temp file exists test + disposition arm

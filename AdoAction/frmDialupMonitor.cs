@@ -316,7 +316,7 @@ namespace AdoAction
 			// The text box contents are written as they are, without checking that they form a
 			// number. The running monitor then loads the saved value, so the next tick uses it; a
 			// bad value falls back to 60.
-			mpf.ParameterStringValue = txtSeconds.Text.ToString();
+			mpf.ParameterStringValue = txtSeconds.Text;
 			mintRetVal = mpf.WriteRewriteStringValue();
 			LoadParametersFromFile();
 
@@ -338,7 +338,7 @@ namespace AdoAction
 			try
 			{
 
-				mintSecondsPerUnit = Convert.ToInt32(mpf.ParameterStringValue.ToLower());
+				mintSecondsPerUnit = Convert.ToInt32(mpf.ParameterStringValue);
 			}
 			catch
 			{

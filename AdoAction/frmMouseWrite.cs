@@ -1291,7 +1291,7 @@ namespace AdoAction
 				// value 2 set at load, clicking m only stores "m". Clicking a then searches for
 				// "ma". A later g searches again for "mag", because the prefix is kept until a
 				// word is picked.
-				if ( (decimal)mstrSelect.Length < nudWordSearchLetters.Value )
+				if ( mstrSelect.Length < nudWordSearchLetters.Value )
 				{
 					return 0 ;
 				}
