@@ -1202,9 +1202,9 @@ namespace AdoAction
                 return intError;
             }
 
-            // This table name must match the literal "dtTable" used when building the view and the
-            // HTML rows. Renaming one without the other makes those lookups return null.
-            string tmpsql = "dtTable";
+            // This table name must match the literal "dtTable" that SelectHtmlTable reads the rows
+            // from. Renaming one without the other makes that lookup return null.
+            string strTableName = "dtTable";
 
 			//Set up our dataset and table: the table of an earlier select goes with its columns
             mdsDataSet.Tables.Clear();
@@ -1224,7 +1224,7 @@ namespace AdoAction
 					// In ADO.NET, a maxRecords value of 0 returns all rows, so the default MaxRows
 					// of 0 means no limit. Rows are loaded into the table named "dtTable", which
 					// the view code below and SelectHtmlTable look up by that name.
-					oOleDbDataAdapter.Fill(mdsDataSet, 0, intMaxRows, tmpsql.Trim());
+					oOleDbDataAdapter.Fill(mdsDataSet, 0, intMaxRows, strTableName);
 					// Writes the fetched row count to the debug output only.
 					Debug.WriteLine(mdsDataSet.Tables[0].Rows.Count.ToString());
 
@@ -1292,7 +1292,7 @@ namespace AdoAction
 
                 try
                 {
-                    OdbcDataAdapterVar.Fill(mdsDataSet, 0, intMaxRows, tmpsql.Trim());
+                    OdbcDataAdapterVar.Fill(mdsDataSet, 0, intMaxRows, strTableName);
                     if (!mblnDontCloseConnection)
                     {
                         mcnOdbc.Close();
@@ -1345,7 +1345,7 @@ namespace AdoAction
 
 				try
 				{
-					oOracleDataAdapter.Fill(mdsDataSet, 0, intMaxRows, tmpsql.Trim());
+					oOracleDataAdapter.Fill(mdsDataSet, 0, intMaxRows, strTableName);
 					if (!mblnDontCloseConnection)
                     {
                         mcnOracleClient.Close();
@@ -1396,7 +1396,7 @@ namespace AdoAction
 
 				try
 				{
-					oSqlDataAdapter.Fill(mdsDataSet, 0, intMaxRows, tmpsql.Trim());
+					oSqlDataAdapter.Fill(mdsDataSet, 0, intMaxRows, strTableName);
 					if (!mblnDontCloseConnection)
                     {
                         mcnSqlClient.Close();
@@ -1437,7 +1437,7 @@ namespace AdoAction
 
             // This runs after whichever provider branch filled the data set. It is skipped on
             // every failure path, because those paths return intFailure first.
-            mdvDataView = new DataView(mdsDataSet.Tables["dtTable"], "", "", DataViewRowState.CurrentRows);
+            mdvDataView = new DataView(mdsDataSet.Tables[strTableName], "", "", DataViewRowState.CurrentRows);
             int X = mdvDataView.Count;
             mstrArr = new string[X];
             int N = mdvDataView.Table.Columns.Count;
@@ -2361,8 +2361,6 @@ namespace AdoAction
             // The output starts as the error marker, so a failure leaves it visible through
             // ParamStringOutput.
             this.mstrParamStringOutput = "<Error>Command Error</Error>";
-
-            string tmpErrorString = this.mstrParamStringOutput;
 
             //open connection
             intError = Connect();

@@ -95,9 +95,7 @@ namespace AdoAction
 
 			Debug.WriteLine(maa.SqlString);
 			maa.SelectDataView();
-			DataView dv = new DataView();
-			dv = maa.DataView;
-			dataGrid1.DataSource = dv;
+			dataGrid1.DataSource = maa.DataView;
 			maa = null;
 
 			return 0;
