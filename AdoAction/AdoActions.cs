@@ -586,25 +586,25 @@ namespace AdoAction
 					this.mstrConnectionString = this.mstrConnectionString + ";Mode=Share Deny None;Extended Properties=;Jet OLEDB:System database=;Jet OLEDB:Registry Path=;Jet OLEDB:Database Password=;Jet OLEDB:Engine Type=5;Jet OLEDB:Database Locking Mode=1;Jet OLEDB:Global Partial Bulk Ops=2;Jet OLEDB:Global Bulk Transactions=1;Jet OLEDB:Create System Database=False;Jet OLEDB:Encrypt Database=False;Jet OLEDB:Don't Copy Locale on Compact=False;Jet OLEDB:Compact Without Replica Repair=False;Jet OLEDB:SFP=False";
 				}
 				//Get the connection method
-				OleDbConnectionMethodEnum OleDbConnectionMethodEnumVar;
+				OleDbConnectionMethodEnum ocmOleDbConnectionMethod;
 				// A UDL file name, when set, takes precedence over building the string from parts.
 				// Access ignores both methods, because its full string is built above.
-				OleDbConnectionMethodEnumVar = OleDbConnectionMethodEnum.UdlFile;
+				ocmOleDbConnectionMethod = OleDbConnectionMethodEnum.UdlFile;
 
 				if (!this.mstrOleDbUdlFileName.Equals(""))
 				{
-					OleDbConnectionMethodEnumVar = OleDbConnectionMethodEnum.UdlFile;
+					ocmOleDbConnectionMethod = OleDbConnectionMethodEnum.UdlFile;
 				}
 				else
 				{
-					OleDbConnectionMethodEnumVar = OleDbConnectionMethodEnum.ConnectionString;
+					ocmOleDbConnectionMethod = OleDbConnectionMethodEnum.ConnectionString;
 				}
 
 
 				if (!this.odtOleDbType.Equals(AdoActions.OleDbTypeEnum.Access))
 				{
 					//Standard OLEDB connection strings are below...fixed formats...all isql equiv
-					if (OleDbConnectionMethodEnumVar.Equals(OleDbConnectionMethodEnum.UdlFile))
+					if (ocmOleDbConnectionMethod.Equals(OleDbConnectionMethodEnum.UdlFile))
 					{
 						this.mstrConnectionString = "FILE NAME=" + this.mstrOleDbUdlFileName;
 						
@@ -624,7 +624,7 @@ namespace AdoAction
 						}
 					}
 
-					if (OleDbConnectionMethodEnumVar.Equals(OleDbConnectionMethodEnum.ConnectionString))
+					if (ocmOleDbConnectionMethod.Equals(OleDbConnectionMethodEnum.ConnectionString))
 					{
 						this.mstrConnectionString = "PROVIDER=" + this.mstrOleDbProviderName;
 
@@ -729,28 +729,28 @@ namespace AdoAction
 			if (this.dbtDataBaseType.Equals(AdoActions.DataBaseTypeEnum.Odbc))
 			{
 				//Get the ODBC Connection Method
-				OdbcConnectionTypeEnum OdbcConnectionTypeEnumVariable;
-				OdbcConnectionTypeEnumVariable = OdbcConnectionTypeEnum.Dsn;
+				OdbcConnectionTypeEnum octOdbcConnectionType;
+				octOdbcConnectionType = OdbcConnectionTypeEnum.Dsn;
 
 				// The ODBC method is chosen in this order: a DSN name, then a file DSN name, then
 				// a driver-based string.
 				if (!this.mstrOdbcDsnName.Equals(""))
 				{
-					OdbcConnectionTypeEnumVariable = OdbcConnectionTypeEnum.Dsn;
+					octOdbcConnectionType = OdbcConnectionTypeEnum.Dsn;
 				}
 				else
 				{
 					if (!this.mstrOdbcFileDsnName.Equals(""))
 					{
-						OdbcConnectionTypeEnumVariable = OdbcConnectionTypeEnum.FileDsn;
+						octOdbcConnectionType = OdbcConnectionTypeEnum.FileDsn;
 					}
 					else
 					{
-						OdbcConnectionTypeEnumVariable = OdbcConnectionTypeEnum.ConnectionString;
+						octOdbcConnectionType = OdbcConnectionTypeEnum.ConnectionString;
 					}
 				}
 				
-				if (OdbcConnectionTypeEnumVariable.Equals(OdbcConnectionTypeEnum.Dsn))
+				if (octOdbcConnectionType.Equals(OdbcConnectionTypeEnum.Dsn))
 				{
 					this.mstrConnectionString = "DSN=" + this.mstrOdbcDsnName;
 										
@@ -771,7 +771,7 @@ namespace AdoAction
 
 				}
 
-				if (OdbcConnectionTypeEnumVariable.Equals(OdbcConnectionTypeEnum.FileDsn))
+				if (octOdbcConnectionType.Equals(OdbcConnectionTypeEnum.FileDsn))
 				{
 					this.mstrConnectionString = "FILEDSN=" + this.mstrOdbcFileDsnName;
 
@@ -798,7 +798,7 @@ namespace AdoAction
 					}
 				}
 
-				if (OdbcConnectionTypeEnumVariable.Equals(OdbcConnectionTypeEnum.ConnectionString))
+				if (octOdbcConnectionType.Equals(OdbcConnectionTypeEnum.ConnectionString))
 				{
 					// The driver name is wrapped in braces, as ODBC connection strings expect. For
 					// example, a driver name of X gives "driver={X}".
@@ -1282,17 +1282,17 @@ namespace AdoAction
             {
 				#region "ODBC Database Definitions"
 
-                OdbcDataAdapter OdbcDataAdapterVar = new OdbcDataAdapter();
-                OdbcCommand OdbcCommandVar = new OdbcCommand(this.mstrSqlString, this.mcnOdbc);
-                OdbcDataAdapterVar.SelectCommand = OdbcCommandVar;
+                OdbcDataAdapter oOdbcDataAdapter = new OdbcDataAdapter();
+                OdbcCommand oOdbcCommand = new OdbcCommand(this.mstrSqlString, this.mcnOdbc);
+                oOdbcDataAdapter.SelectCommand = oOdbcCommand;
 
                 // The ODBC select is sent as Text, like the other providers, so an ordinary SELECT
                 // runs as written.
-                OdbcDataAdapterVar.SelectCommand.CommandType = System.Data.CommandType.Text;
+                oOdbcDataAdapter.SelectCommand.CommandType = System.Data.CommandType.Text;
 
                 try
                 {
-                    OdbcDataAdapterVar.Fill(mdsDataSet, 0, intMaxRows, strTableName);
+                    oOdbcDataAdapter.Fill(mdsDataSet, 0, intMaxRows, strTableName);
                     if (!mblnDontCloseConnection)
                     {
                         mcnOdbc.Close();
@@ -1711,41 +1711,41 @@ namespace AdoAction
                 {
                     try
                     {
-                        OdbcCommand OdbcCommandVar = new OdbcCommand(this.mstrSqlString, this.mcnOdbc);
+                        OdbcCommand oOdbcCommand = new OdbcCommand(this.mstrSqlString, this.mcnOdbc);
 
                         if (this.ScalarOutputType.Equals(ScalarOutputEnum.String) && int3TryCounter == 0)
                         {
-                            this.mstrScalarOutputString = OdbcCommandVar.ExecuteScalar().ToString();
+                            this.mstrScalarOutputString = oOdbcCommand.ExecuteScalar().ToString();
                         }
 
                         if (this.ScalarOutputType.Equals(ScalarOutputEnum.Double) && int3TryCounter == 0)
                         {
-                            this.mdblScalarOutputDouble = (double)OdbcCommandVar.ExecuteScalar();
+                            this.mdblScalarOutputDouble = (double)oOdbcCommand.ExecuteScalar();
                         }
 
                         if (this.ScalarOutputType.Equals(ScalarOutputEnum.Double) && int3TryCounter == 1)
                         {
-                            this.mdblScalarOutputDouble = (float)OdbcCommandVar.ExecuteScalar();
+                            this.mdblScalarOutputDouble = (float)oOdbcCommand.ExecuteScalar();
                         }
 
                         if (this.ScalarOutputType.Equals(ScalarOutputEnum.Double) && int3TryCounter == 2)
                         {
-                            this.mdblScalarOutputDouble = Convert.ToDouble((decimal)OdbcCommandVar.ExecuteScalar());
+                            this.mdblScalarOutputDouble = Convert.ToDouble((decimal)oOdbcCommand.ExecuteScalar());
                         }
 
                         if (this.ScalarOutputType.Equals(ScalarOutputEnum.Long) && int3TryCounter == 0)
                         {
-                            this.mlngScalarOutputLong = (long)OdbcCommandVar.ExecuteScalar();
+                            this.mlngScalarOutputLong = (long)oOdbcCommand.ExecuteScalar();
                         }
 
                         if (this.ScalarOutputType.Equals(ScalarOutputEnum.Long) && int3TryCounter == 1)
                         {
-                            this.mlngScalarOutputLong = (int)OdbcCommandVar.ExecuteScalar();
+                            this.mlngScalarOutputLong = (int)oOdbcCommand.ExecuteScalar();
                         }
 
                         if (this.ScalarOutputType.Equals(ScalarOutputEnum.Long) && int3TryCounter == 2)
                         {
-                            this.mlngScalarOutputLong = (short)OdbcCommandVar.ExecuteScalar();
+                            this.mlngScalarOutputLong = (short)oOdbcCommand.ExecuteScalar();
                         }
 
                         if (!mblnDontCloseConnection)
@@ -2122,12 +2122,12 @@ namespace AdoAction
             {
 				#region "Odbc Database Definitions"
 
-                OdbcCommand OdbcCommandVar = new OdbcCommand(this.mstrSqlString, this.mcnOdbc);
-                OdbcCommandVar.CommandType = System.Data.CommandType.Text;
+                OdbcCommand oOdbcCommand = new OdbcCommand(this.mstrSqlString, this.mcnOdbc);
+                oOdbcCommand.CommandType = System.Data.CommandType.Text;
 
                 try
                 {
-                    OdbcCommandVar.ExecuteNonQuery();
+                    oOdbcCommand.ExecuteNonQuery();
 
                     strOutput = "AOK";
                 }
@@ -2449,25 +2449,25 @@ namespace AdoAction
 
                 try
                 {
-                    OdbcCommand OdbcCommandVar = new OdbcCommand(this.mstrSqlString, this.mcnOdbc);
+                    OdbcCommand oOdbcCommand = new OdbcCommand(this.mstrSqlString, this.mcnOdbc);
 
-                    OdbcCommandVar.CommandType = System.Data.CommandType.StoredProcedure;
+                    oOdbcCommand.CommandType = System.Data.CommandType.StoredProcedure;
 
-                    OdbcCommandVar.Parameters.Add("@StringParamIn", System.Data.Odbc.OdbcType.VarChar, 4000);
+                    oOdbcCommand.Parameters.Add("@StringParamIn", System.Data.Odbc.OdbcType.VarChar, 4000);
 
-                    OdbcCommandVar.Parameters["@StringParamIn"].Direction = System.Data.ParameterDirection.Input;
+                    oOdbcCommand.Parameters["@StringParamIn"].Direction = System.Data.ParameterDirection.Input;
 
-                    OdbcCommandVar.Parameters["@StringParamIn"].Value = this.mstrParamStringInput;
+                    oOdbcCommand.Parameters["@StringParamIn"].Value = this.mstrParamStringInput;
 
-                    OdbcCommandVar.Parameters.Add("@StringParamOut", System.Data.Odbc.OdbcType.VarChar, 4000);
+                    oOdbcCommand.Parameters.Add("@StringParamOut", System.Data.Odbc.OdbcType.VarChar, 4000);
 
-                    OdbcCommandVar.Parameters["@StringParamOut"].Direction = System.Data.ParameterDirection.Output;
+                    oOdbcCommand.Parameters["@StringParamOut"].Direction = System.Data.ParameterDirection.Output;
 
-                    OdbcCommandVar.Parameters["@StringParamOut"].Value = " ";
+                    oOdbcCommand.Parameters["@StringParamOut"].Value = " ";
 
-                    OdbcCommandVar.ExecuteNonQuery();
+                    oOdbcCommand.ExecuteNonQuery();
 
-                    this.mstrParamStringOutput = OdbcCommandVar.Parameters["@StringParamOut"].Value.ToString();
+                    this.mstrParamStringOutput = oOdbcCommand.Parameters["@StringParamOut"].Value.ToString();
 
                     if (!mblnDontCloseConnection)
                     {
