@@ -257,10 +257,10 @@ namespace AdoAction
         Random r = new Random();
         bool blnCreated = false;
 
-        for (int i64 = 0; i64 < 100; i64++)
+        for (int intTry = 0; intTry < 100; intTry++)
         {
-          int i32 = r.Next(8999) + 1000;
-          strTempFileName = Path.Combine(Path.GetTempPath(), "tmp" + i32.ToString() + ".bat");
+          int intRandom = r.Next(8999) + 1000;
+          strTempFileName = Path.Combine(Path.GetTempPath(), "tmp" + intRandom.ToString() + ".bat");
           Debug.Write(strTempFileName);
           try
           {
@@ -470,13 +470,13 @@ namespace AdoAction
       String strCurrentDir = Environment.CurrentDirectory;
       strCurrentDir = strCurrentDir.Trim();
 
-      StringBuilder oStringBulder = new StringBuilder(strCurrentDir);
+      StringBuilder oStringBuilder = new StringBuilder(strCurrentDir);
 
       int intLocation = 0;
 
       while (true)
       {
-        strCurrentDir = oStringBulder.ToString();
+        strCurrentDir = oStringBuilder.ToString();
         // The search restarts after the last closing quote, so each segment is quoted once. A
         // space in the first character is not found, because only positions above 0 count.
         intLocation = strCurrentDir.IndexOf(" ", intLocation);
@@ -487,9 +487,9 @@ namespace AdoAction
           {
             if (strCurrentDir.Substring(intI2, 1) == @"\")
             {
-              oStringBulder.Insert(intI2 + 1, @"""");
+              oStringBuilder.Insert(intI2 + 1, @"""");
               intLocation += 1;
-              strCurrentDir = oStringBulder.ToString();
+              strCurrentDir = oStringBuilder.ToString();
               break;
             }
           }
@@ -500,9 +500,9 @@ namespace AdoAction
           {
             if (strCurrentDir.Substring(intI2, 1) == @"\")
             {
-              oStringBulder.Insert(intI2, @"""");
+              oStringBuilder.Insert(intI2, @"""");
               intLocation = intI2 + 1;
-              strCurrentDir = oStringBulder.ToString();
+              strCurrentDir = oStringBuilder.ToString();
               break;
             }
           }

@@ -43,9 +43,9 @@ namespace AdoAction
 
 		private void btnChangeReport_Click(object sender, System.EventArgs e)
 		{
-			int	mintRetVal = 0;
+			int	intRetVal = 0;
 
-			mintRetVal = ToggleReport();
+			intRetVal = ToggleReport();
 		}
 
 		private int ToggleReport()
@@ -230,9 +230,9 @@ namespace AdoAction
 
 		private void frmDialupMonitor_Load(object sender, System.EventArgs e)
 		{
-			int	mintRetVal = 0;
+			int	intRetVal = 0;
 
-			mintRetVal = ToggleReport();
+			intRetVal = ToggleReport();
 
 			// The grid keeps a fixed margin of 50 pixels in width and 100 pixels in height inside
 			// the form; for example, a 576-pixel form gives a 526-pixel grid.
@@ -306,43 +306,43 @@ namespace AdoAction
 
 		public int SaveParametersToFile()
 		{
-			int	mintRetVal = 0;
+			int	intRetVal = 0;
 
-			ParameterFiles mpf = new ParameterFiles();
-			mpf.ParameterFileName = Environment.CurrentDirectory +  @"\App.ini";
-			mpf.ParameterName = "SecondsPerUnit";
+			ParameterFiles objParameterFiles = new ParameterFiles();
+			objParameterFiles.ParameterFileName = Environment.CurrentDirectory +  @"\App.ini";
+			objParameterFiles.ParameterName = "SecondsPerUnit";
 			// The text box contents are written as they are, without checking that they form a
 			// number. The running monitor then loads the saved value, so the next tick uses it; a
 			// bad value falls back to 60.
-			mpf.ParameterStringValue = txtSeconds.Text;
-			mintRetVal = mpf.WriteRewriteStringValue();
+			objParameterFiles.ParameterStringValue = txtSeconds.Text;
+			intRetVal = objParameterFiles.WriteRewriteStringValue();
 			LoadParametersFromFile();
 
-			return mintRetVal;
+			return intRetVal;
 
 		}
 
 		public int LoadParametersFromFile()
 		{
-			int	mintRetVal = 0;
+			int	intRetVal = 0;
 
-			ParameterFiles mpf = new ParameterFiles();
-			mpf.ParameterFileName = Environment.CurrentDirectory +  @"\App.ini";
-			mpf.ParameterName = "SecondsPerUnit";
-			mintRetVal = mpf.GetStringValue();
+			ParameterFiles objParameterFiles = new ParameterFiles();
+			objParameterFiles.ParameterFileName = Environment.CurrentDirectory +  @"\App.ini";
+			objParameterFiles.ParameterName = "SecondsPerUnit";
+			intRetVal = objParameterFiles.GetStringValue();
 			// Defaults to 60 seconds per unit; this value is kept when the file has no usable
 			// integer, because the conversion error is swallowed.
 			mintSecondsPerUnit = 60;
 			try
 			{
 
-				mintSecondsPerUnit = Convert.ToInt32(mpf.ParameterStringValue);
+				mintSecondsPerUnit = Convert.ToInt32(objParameterFiles.ParameterStringValue);
 			}
 			catch
 			{
 			}
 
-			return mintRetVal;
+			return intRetVal;
 
 		}
 
